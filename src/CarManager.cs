@@ -9,6 +9,10 @@ public class CarManager
 	public static CarManager Instance;
 	public List<Car> carList = new List<Car>();
 	public Car currentCar;
+	/// <summary>
+	/// The colour being previewed in the garage; ApplyColor saves it as the car's colour.
+	/// </summary>
+	public Color currentColor;
 
 	public CarManager ()
 	{
@@ -23,6 +27,26 @@ public class CarManager
 			carList.Add (car );
 		}
 		currentCar = carList [0]; 
+	}
+
+	/// <summary>
+	/// Makes the next car of carList current, wrapping round to the first after the last.
+	/// </summary>
+	public Car GetNextCar ()
+	{
+		int i = carList.IndexOf (currentCar) + 1;
+		currentCar = carList [i < carList.Count ? i : 0];
+		return currentCar;
+	}
+
+	/// <summary>
+	/// Makes the previous car of carList current, wrapping round to the last before the first.
+	/// </summary>
+	public Car GetPreCar ()
+	{
+		int i = carList.IndexOf (currentCar) - 1;
+		currentCar = carList [i >= 0 ? i : carList.Count - 1];
+		return currentCar;
 	}
 
 }
@@ -225,7 +249,7 @@ public class Car{
     {
         get
         {
-            return GameData.carFuel[id][accLevel];
+            return GameData.carAcc[id][accLevel];
         }
 
     }

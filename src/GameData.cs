@@ -74,6 +74,14 @@ public class GameData
                                            car4Fuel,
                                            car5Fuel,
                                        };
+    public static float[][] carAcc = {
+                                           car0Acc,
+                                           car1Acc,
+                                           car2Acc,
+                                           car3Acc,
+                                           car4Acc,
+                                           car5Acc,
+                                       };
     public static Color[] carColors = { car0Cloro, car0Clor1, car0Clor2, car0Clor3, car0Clor4, car0Clor5 };
     //汽车价格
     public static int[] price = { 1000, 4000, 7000, 13000, 20000, 30000};

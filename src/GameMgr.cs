@@ -87,7 +87,7 @@ public class GameMgr
         cameraParent.Add(lineCarControl.cameraFollow1);
         cameraParent.Add(lineCarControl.cameraFollow2);
         cameraParent.Add(GamePlay.Instance.CameraFollow3);
-        currentCameraParentIndex = SetManager.Instance.CameraType;
+        currentCameraParentIndex = SetManager.Instance.CameraPoint;
         tran = cameraParent[currentCameraParentIndex];
         SetCarBodyRotate(currentCameraParentIndex);
         // Keeps the x and y of the fixed view. Only z is moved each frame in GameUpdate.
@@ -138,6 +138,7 @@ public class GameMgr
         score = 0;
         coins = 0;
         distance = 0;
+        miss = 0;
         highSpeedAll = 0;
         highSpeedOnce = 0;
         over = false;

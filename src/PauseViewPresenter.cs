@@ -28,8 +28,8 @@ public class PauseViewPresenter : ViewPresenterMono<PauseViewPresenter, PauseVie
                 break;
             case PauseViewEvent.Sound:
                 // Each press flips the saved setting; the label shows the new state.
-                SetManager.Instance.SoundMute = !SetManager.Instance.SoundMute;
-                ViewComponent.UpdateSound(SetManager.Instance.SoundMute ? "Off" : "On");
+                SetManager.Instance.Mute = !SetManager.Instance.Mute;
+                ViewComponent.UpdateSound(SetManager.Instance.Mute ? "Off" : "On");
                 break;
 
             case PauseViewEvent.Mirrors:
@@ -41,7 +41,7 @@ public class PauseViewPresenter : ViewPresenterMono<PauseViewPresenter, PauseVie
             case PauseViewEvent.CameraChange:
                 // The drop-down sends its selected index as a boxed int.
                 var camIndex = (int) o;
-                SetManager.Instance.CameraType = camIndex;
+                SetManager.Instance.CameraPoint = camIndex;
                 SetDefCamera(camIndex);
 
                 break;
@@ -115,7 +115,7 @@ public class PauseViewPresenter : ViewPresenterMono<PauseViewPresenter, PauseVie
 
     private void SetMirrorsAndSound()
     {
-        ViewComponent.UpdateSound(SetManager.Instance.SoundMute ? "Off" : "On");
+        ViewComponent.UpdateSound(SetManager.Instance.Mute ? "Off" : "On");
         ViewComponent.UpdateMirrors(SetManager.Instance.UseMirrors ? "On" : "Off");
     }
 

@@ -17,8 +17,8 @@ public class SetViewPresenter : ViewPresenterMono<SetViewPresenter, SetView>
         switch (viewEvent)
         {
             case SetViewEvent.Sound:
-                SetManager.Instance.SoundMute = !SetManager.Instance.SoundMute;
-                ViewComponent.UpdateSound(SetManager.Instance.SoundMute ? "Off" : "On");
+                SetManager.Instance.Mute = !SetManager.Instance.Mute;
+                ViewComponent.UpdateSound(SetManager.Instance.Mute ? "Off" : "On");
                 // BGM playback is triggered again after the mute toggle so the music follows the
                 // new setting.
                 SoundManager.Instance.PlayBGM();
@@ -44,7 +44,7 @@ public class SetViewPresenter : ViewPresenterMono<SetViewPresenter, SetView>
             // Camera and control choices are only stored here; they take effect when a run starts.
             case SetViewEvent.CameraChange:
                 var f = (int)o;
-                SetManager.Instance.CameraType = f;
+                SetManager.Instance.CameraPoint = f;
 
                 break;
             case SetViewEvent.ControlChange:
@@ -76,11 +76,11 @@ public class SetViewPresenter : ViewPresenterMono<SetViewPresenter, SetView>
     /// </summary>
     public void ShowSeting()
     {
-        ViewComponent.UpdateSound(SetManager.Instance.SoundMute ? "Off" : "On");
+        ViewComponent.UpdateSound(SetManager.Instance.Mute ? "Off" : "On");
         ViewComponent.UpdateMirrors(SetManager.Instance.UseMirrors ? "On" : "Off");
-        ViewComponent.dropCamera.value = SetManager.Instance.CameraType;
+        ViewComponent.dropCamera.value = SetManager.Instance.CameraPoint;
         ViewComponent.dropControl.value = SetManager.Instance.ControlType;
-        ViewComponent.slider.value = SetManager.Instance.BGMVolume;
+        ViewComponent.slider.value = SetManager.Instance.BgmVolume;
         
         ViewComponent.ShowOrHideSetWindow(true);
     }

@@ -1,0 +1,6 @@
+/// <summary>
+/// The type of Car.carLevel, which nothing reads or sets yet.
+/// </summary>
+public class CarLevel
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// The car's engine sound.
+/// </summary>
+public class LineCarAudio : MonoBehaviour
+{
+    public AudioSource source;
+}

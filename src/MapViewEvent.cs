@@ -1,0 +1,11 @@
+/// <summary>
+/// The names MapView sends, for MapViewPresenter to parse.
+/// </summary>
+public enum MapViewEvent
+{
+    Selected,
+    Play,
+    Back,
+    Locked,
+    Free
+}

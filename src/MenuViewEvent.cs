@@ -1,0 +1,17 @@
+/// <summary>
+/// The names MenuView sends, for MenuViewPresenter to parse.
+/// </summary>
+public enum MenuViewEvent
+{
+    MoreGame,
+    Play,
+    Cars,
+    Exit,
+    Rate,
+    Share,
+    FreeCoins,
+    Rank,
+    Level,
+    Set,
+    Game1
+}
