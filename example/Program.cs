@@ -138,7 +138,7 @@ public static class Host
                 Out.WriteLine(root.name + "/" + s.name + ": " + s.value.ToString("0.00", CultureInfo.InvariantCulture));
         }
         var cameras = objects.SelectMany(o => o.GetComponents<Camera>()).Where(c => c.enabled && c.gameObject.activeInHierarchy);
-        Out.WriteLine("cameras on: " + string.Join(", ", cameras.Select(c => c.name + " " + At(c.transform))));
+        Out.WriteLine("cameras on: " + string.Join(", ", cameras.Select(c => c.name + " " + At(c.transform) + " facing " + c.transform.eulerAngles)));
         var sounds = objects.SelectMany(o => o.GetComponents<AudioSource>()).Where(s => s.isPlaying);
         Out.WriteLine("sounds playing: " + string.Join(", ", sounds.Select(s => s.clip.name + (s.loop ? " (loop, volume " + s.volume.ToString("0.00", CultureInfo.InvariantCulture) + ")" : ""))));
         foreach (var car in objects.Where(o => o.tag == "Player" && o.activeInHierarchy).Select(o => o.GetComponent<LineCarControl>()))

@@ -118,7 +118,8 @@ public class MenuView : ViewMono<MenuViewPresenter>
     {
         GarageCamera.Instance.SetParent();
         ButtonDict["btnStart"].gameObject.SetActive(false);
-        ButtonDict["btnPlay"].gameObject.SetActive(true);
+        // With the start button hidden, ShowPanel shows btnPlay and both bars.
+        ShowPanel();
         // Example: top at y 1000 with height 200 starts at y 1200.
         Vector3 nextPos = new Vector3(ImgDict["imgTop"].rectTransform.position.x, ImgDict["imgTop"].rectTransform.position.y + ImgDict["imgTop"].rectTransform.sizeDelta.y, 0); //Y轴加上界面高度,移出屏幕
         UIAnimation.Instance.TransfromPosition(ImgDict["imgTop"].rectTransform, nextPos, ImgDict["imgTop"].rectTransform.position, 0.2f, 0);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -44,7 +45,15 @@ public abstract class GameTest : IDisposable
         return w.ToString();
     }
 
-    protected string Text(string path) => Host.Find<UnityEngine.UI.Text>(path, 1).text;
+    /// <summary>The component named "Root/name", shown or not.</summary>
+    protected static T Get<T>(string path) where T : Component
+    {
+        var p = path.Split('/');
+        return Engine.Objects.First(o => o.transform.parent == null && o.name == p[0])
+            .GetComponentsInChildren<T>(true).First(c => c.name == p[1]);
+    }
+
+    protected static string Text(string path) => Get<UnityEngine.UI.Text>(path).text;
 
     protected static bool Shown(string path)
     {
