@@ -131,7 +131,8 @@ public static class Host
                 .Select(b => b.name + (b.interactable ? "" : " (off)"));
             Out.WriteLine(root.name + " buttons: " + string.Join(", ", buttons));
             var images = root.GetComponentsInChildren<Image>().Where(i => i.name.StartsWith("img") && OnScreen(i))
-                .Select(i => i.name + " " + i.rectTransform.position + (i.fillAmount < 1 ? " fill " + i.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : ""));
+                .Select(i => i.name + " " + i.rectTransform.position + (i.fillAmount < 1 ? " fill " + i.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : "")
+                    + (i.sprite ? " sprite " + i.sprite.name : ""));
             Out.WriteLine(root.name + " images: " + string.Join(", ", images));
             foreach (var d in root.GetComponentsInChildren<Dropdown>().Where(OnScreen)) Out.WriteLine(root.name + "/" + d.name + ": " + d.value);
             foreach (var s in root.GetComponentsInChildren<Slider>().Where(OnScreen))

@@ -204,11 +204,12 @@ public class GameMgr
         {
             lineCarControl.fullAudioSource.Stop();
            
-            lineCarControl.flame.SetActive(false);
-            if (lineCarControl.Fuel > 0)
+            // Only a boost that was on is taken back, also when its fuel ran out while held.
+            if (lineCarControl.flame.activeSelf)
             {
                 lineCarControl.MaxSpeed -= 20;
             }
+            lineCarControl.flame.SetActive(false);
         }
     }
     public void CotinueGame()
