@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -48,6 +49,7 @@ public static class Host
                 case "pick": Find<Dropdown>(words[1], 1).value = (int)Number(words[2]); break;
                 case "slide": Find<Slider>(words[1], 1).value = Number(words[2]); break;
                 case "show": Show(); break;
+                case "call": Call(words[1], words.Skip(2).Select(int.Parse).Cast<object>().ToArray()); break;
                 default: Out.WriteLine("unknown command: " + words[0]); break;
             }
         }
@@ -55,6 +57,22 @@ public static class Host
         {
             Out.WriteLine(e.Message);
         }
+    }
+
+    /// <summary>
+    /// A public call a caller makes where no button reaches, e.g. `call LevelViewPresenter.ShowPanel`:
+    /// the method of that presenter's instance, with whole-number arguments.
+    /// </summary>
+    static void Call(string target, object[] args)
+    {
+        var parts = target.Split('.');
+        var type = typeof(GameMgr).Assembly.GetType(parts[0]) ?? throw new ArgumentException("no " + parts[0]);
+        var instance = type.GetProperty("Instance", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy)?.GetValue(null)
+            ?? throw new ArgumentException("no " + parts[0] + " in this scene");
+        var method = type.GetMethods().FirstOrDefault(m => m.Name == parts[1] && m.GetParameters().Length >= args.Length)
+            ?? throw new ArgumentException("no " + target);
+        var all = method.GetParameters().Select((p, i) => i < args.Length ? args[i] : p.DefaultValue).ToArray();
+        Guard(() => method.Invoke(instance, all));
     }
 
     static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
