@@ -14,6 +14,7 @@ public class LevelTests : GameTest
     {
         Player.level = 2;
         Player.SetStars(2, 1);
+        Player.SetStars(1, 1);
         LevelViewPresenter.Instance.ShowPanel();
         Assert.Equal(GameState.LEVEL, GameMgr.Instance.GameState);
         Assert.Equal("1000", Text("LevelView/txtPlayerCoin"));
@@ -52,6 +53,7 @@ public class LevelTests : GameTest
     {
         Player.level = 2;
         Player.SetBestTime(42.9f, 1);
+        Player.SetBestTime(50, 1);
         Run("click MenuView/btnStart", "click MenuView/btnPlay", "click MapView/btnPlay", "wait 5.5");
         foreach (var panel in new[] { "FailView", "SuccessView" })
         {
