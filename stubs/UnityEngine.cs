@@ -21,7 +21,6 @@ namespace UnityEngine
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 up => new Vector3(0, 1, 0);
         public static Vector3 right => new Vector3(1, 0, 0);
-        public static Vector3 forward => new Vector3(0, 0, 1);
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
@@ -40,7 +39,6 @@ namespace UnityEngine
     public struct Quaternion
     {
         public Vector3 eulerAngles;
-        public static Quaternion identity => new Quaternion();
         public static Quaternion Euler(float x, float y, float z) => new Quaternion { eulerAngles = new Vector3(x, y, z) };
         public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
         {
@@ -71,7 +69,6 @@ namespace UnityEngine
         public static float Abs(float f) => Math.Abs(f);
         public static float Sin(float f) => (float)Math.Sin(f);
         public static float Min(float a, float b) => Math.Min(a, b);
-        public static float Max(float a, float b) => Math.Max(a, b);
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
         public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
         public static float Clamp01(float v) => Clamp(v, 0, 1);
@@ -137,7 +134,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Engine.Log(message + "");
-        public static void LogWarning(object message) => Engine.Log("Warning: " + message);
         public static void LogError(object message) => Engine.Log("Error: " + message);
     }
 
@@ -302,8 +298,6 @@ namespace UnityEngine
 
         public Transform parent { get => m_Parent; set => SetParent(value, true); }
         public Transform root => m_Parent == null ? this : m_Parent.root;
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
 
         public void SetParent(Transform p, bool worldPositionStays = true)
         {
@@ -327,7 +321,6 @@ namespace UnityEngine
             set => m_LocalEuler = m_Parent == null ? value : value - m_Parent.WorldEuler;
         }
         public Quaternion rotation { get => Quaternion.Euler(WorldEuler.x, WorldEuler.y, WorldEuler.z); set => WorldEuler = value.eulerAngles; }
-        public Quaternion localRotation { get => Quaternion.Euler(m_LocalEuler.x, m_LocalEuler.y, m_LocalEuler.z); set => m_LocalEuler = value.eulerAngles; }
         /// <summary>Read back in 0..360.</summary>
         public Vector3 eulerAngles { get => Wrap(WorldEuler); set => WorldEuler = value; }
         public Vector3 localEulerAngles { get => Wrap(m_LocalEuler); set => m_LocalEuler = value; }
