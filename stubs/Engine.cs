@@ -15,7 +15,7 @@ namespace UnityEngine
         static readonly List<Collider> colliders = new List<Collider>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<(MonoBehaviour target, string method, double due)> invokes = new List<(MonoBehaviour, string, double)>();
-        static readonly Dictionary<(Collider, Collider), bool> overlaps = new Dictionary<(Collider, Collider), bool>();
+        static readonly HashSet<(Collider, Collider)> overlaps = new HashSet<(Collider, Collider)>();
         static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static int suspended;
@@ -218,16 +218,16 @@ namespace UnityEngine
         static void CheckCollisions()
         {
             var live = colliders.FindAll(c => c && c.enabled && c.gameObject.activeInHierarchy);
-            foreach (var key in new List<(Collider, Collider)>(overlaps.Keys))
-                if (!live.Contains(key.Item1) || !live.Contains(key.Item2)) overlaps.Remove(key);
+            var alive = new HashSet<Collider>(live);
+            overlaps.RemoveWhere(key => !alive.Contains(key.Item1) || !alive.Contains(key.Item2));
             for (int i = 0; i < live.Count; i++)
                 for (int j = i + 1; j < live.Count; j++)
                 {
                     Collider a = live[i], b = live[j];
                     if (a.gameObject == b.gameObject) continue;
-                    bool now = Overlap(a, b), was = overlaps.ContainsKey((a, b));
+                    bool now = Overlap(a, b), was = overlaps.Contains((a, b));
                     if (now == was) continue;
-                    if (now) overlaps[(a, b)] = true; else overlaps.Remove((a, b));
+                    if (now) overlaps.Add((a, b)); else overlaps.Remove((a, b));
                     if (a.isTrigger || b.isTrigger)
                     {
                         string message = now ? "OnTriggerEnter" : "OnTriggerExit";
