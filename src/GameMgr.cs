@@ -204,12 +204,11 @@ public class GameMgr
         {
             lineCarControl.fullAudioSource.Stop();
            
-            // Only a boost that was on is taken back, also when its fuel ran out while held.
-            if (lineCarControl.flame.activeSelf)
+            lineCarControl.flame.SetActive(false);
+            if (lineCarControl.Fuel > 0)
             {
                 lineCarControl.MaxSpeed -= 20;
             }
-            lineCarControl.flame.SetActive(false);
         }
     }
     public void CotinueGame()

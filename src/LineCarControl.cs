@@ -53,6 +53,14 @@ public class LineCarControl : MonoBehaviour
         {
             return;
         }
+        // A boost held until its fuel is gone ends here; the button's release then takes nothing more back.
+        if (useFull && Fuel <= 0)
+        {
+            useFull = false;
+            MaxSpeed -= 20;
+            flame.SetActive(false);
+            fullAudioSource.Stop();
+        }
         // Throttle pulls toward the top speed (a fifth of it in reverse) at Acc × 10 km/h a second,
         // the brake toward 0 at Brake × 10; otherwise the speed falls by 5 km/h a second.
         float target = 0;

@@ -30,6 +30,7 @@ public class PauseViewPresenter : ViewPresenterMono<PauseViewPresenter, PauseVie
                 // Each press flips the saved setting; the label shows the new state.
                 SetManager.Instance.Mute = !SetManager.Instance.Mute;
                 ViewComponent.UpdateSound(SetManager.Instance.Mute ? "Off" : "On");
+                SoundManager.Instance.PlayBGM();
                 break;
 
             case PauseViewEvent.Mirrors:

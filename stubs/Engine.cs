@@ -135,7 +135,9 @@ namespace UnityEngine
 
         internal static void Awake(Component c)
         {
-            if (suspended > 0 || c.gameObject.prefab || !(c is MonoBehaviour b) || b.awoken) return;
+            if (suspended > 0 || c.gameObject.prefab) return;
+            if (c is AudioSource source && source.playOnAwake) source.Play();
+            if (!(c is MonoBehaviour b) || b.awoken) return;
             b.awoken = true;
             Send(b, "Awake");
         }

@@ -302,11 +302,12 @@ namespace UnityEngine
         public void SetParent(Transform p, bool worldPositionStays = true)
         {
             Vector3 pos = position, angles = WorldEuler;
+            bool wasActive = gameObject.activeInHierarchy;
             m_Parent?.children.Remove(this);
             m_Parent = p;
             p?.children.Add(this);
             if (worldPositionStays) { position = pos; WorldEuler = angles; }
-            if (gameObject.activeInHierarchy) Engine.Activated(gameObject);
+            if (!wasActive && gameObject.activeInHierarchy) Engine.Activated(gameObject);
         }
 
         public Vector3 localPosition { get => m_LocalPosition; set => m_LocalPosition = value; }
@@ -390,13 +391,15 @@ namespace UnityEngine
         public float volume = 1;
         public bool mute;
         public bool loop;
+        /// <summary>Starts the clip when the source wakes (the object made active).</summary>
+        public bool playOnAwake = true;
         bool playing;
         double startedAt;
 
-        public bool isPlaying => playing && clip && (loop || Engine.realTime - startedAt < clip.length);
+        public bool isPlaying => playing && enabled && gameObject.activeInHierarchy && clip && (loop || Engine.realTime - startedAt < clip.length);
         public void Play()
         {
-            if (!enabled || !gameObject.activeInHierarchy) return;
+            if (!enabled || !gameObject.activeInHierarchy || !clip) return;
             playing = true;
             startedAt = Engine.realTime;
         }

@@ -19,7 +19,9 @@ public class RunTests : GameTest
     {
         CarManager.Instance.currentCar.SpeedLevel = 1;
         Run("click MenuView/btnStart", "click MenuView/btnCars", "click CarsView/btnColor", "click CarsView/btnColor6",
-            "click CarsView/btnApplyColor", "click CarsView/btnNext", "click MapView/btnPlay", "wait 0.04");
+            "click CarsView/btnApplyColor");
+        Assert.DoesNotContain("engine", Show());
+        Run("click CarsView/btnNext", "click MapView/btnPlay", "wait 0.04");
         Assert.Equal("Play0", Engine.ActiveSceneName);
         Assert.Equal("MISSION 1", Text("GameView/txtMisson"));
         Assert.True(Shown("GameStart/txtThree") && !Shown("GameStart/txtTwo"));
@@ -33,6 +35,7 @@ public class RunTests : GameTest
         Run("wait 0.2");
         Assert.False(Shown("GameStart/txtOne"));
         Assert.True(Car.transform.position.z > 0);
+        Assert.Contains("engine (loop", Show());
     }
 
     [Fact]
@@ -79,7 +82,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void BoostAddsTwentyWhileFuelLastsAndReleaseTakesItBack()
+    public void BoostAddsTwentyWhileFuelLastsAndEndsWhenItRunsOut()
     {
         StartRun();
         var fill = Get<UnityEngine.UI.Image>("GameView/imgFull");
@@ -90,8 +93,12 @@ public class RunTests : GameTest
         Run("release GameView/btnFull");
         Assert.Equal(120, Car.MaxSpeed);
         Assert.False(Car.flame.activeSelf);
-        Run("press GameView/btnFull", "wait 2", "release GameView/btnFull");
-        Assert.True(Car.Fuel <= 0);
+        Run("press GameView/btnFull", "wait 2");
+        Assert.True(Car.Fuel <= 0 && !Car.useFull);
+        Assert.False(Car.flame.activeSelf || Car.fullAudioSource.isPlaying);
+        Assert.Equal(120, Car.MaxSpeed);
+        Assert.Equal(0, fill.fillAmount);
+        Run("release GameView/btnFull");
         Assert.Equal(120, Car.MaxSpeed);
         Run("press GameView/btnFull");
         Assert.False(Car.flame.activeSelf || Car.useFull);
@@ -245,6 +252,7 @@ public class RunTests : GameTest
             "pick PauseView/dropCamera 2", "pick PauseView/dropControl 2", "wait 1");
         Assert.Equal(z, Car.transform.position.z);
         Assert.True(SetManager.Instance.Mute && Shown("PauseView/txtSound") && Text("PauseView/txtSound") == "Off");
+        Assert.False(SoundManager.Instance.isBGMPlaying);
         Assert.True(Car.backCamera.gameObject.activeSelf);
         Assert.Equal("CameraFollow3", Car.cameraContnier.parent.name);
         Assert.True(Get<Transform>("GameView/Steering").gameObject.activeSelf && Car.wheelControl);
