@@ -106,7 +106,7 @@ public class CarsViewPresenter : ViewPresenterMono<CarsViewPresenter, CarsView>
                 SingleMono<SetViewPresenter>.Instance.ShowSeting();
                 break;
             case CarsViewEvent.MoreGame:
-                SingleMono<ShareViewPresenter>.Instance.ShowPanel();
+                SingleMono<ShareViewPresenter>.Instance.ShowPanelAndMore();
                 break;
             case CarsViewEvent.GooglePlay:
                 SingleMono<MenuViewPresenter>.Instance.GooglePlayShow();

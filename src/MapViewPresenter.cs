@@ -51,6 +51,7 @@ public class MapViewPresenter : ViewPresenterMono<MapViewPresenter, MapView>
             MapManager.Instance.currentMap = MapManager.Instance.mapList[i];
             MapManager.Instance.currentMap.Locked = false;
             ViewComponent.UpdateImgLocked(i, MapManager.Instance.mapList[i].Locked);
+            UpdateCoins();
         }
         else
         {

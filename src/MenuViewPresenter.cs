@@ -19,6 +19,7 @@ public class MenuViewPresenter : ViewPresenterMono<MenuViewPresenter, MenuView>
                 SoundManager.Instance.PlayBGM("music_muscle");
             }
             GameMgr.Instance.GameState = GameState.HOME;
+            UpdateCoins();
             ViewComponent.OnBtnStartClick();
             SingleMono<CarsViewPresenter>.Instance.ShowPanel();
             GameManager.GameStart();

@@ -57,15 +57,22 @@ namespace UnityEngine.UI
     }
 
     /// <summary>Setting a different value fires onValueChanged.</summary>
+    /// <summary>Setting a different value (kept within the options) fires onValueChanged.</summary>
     public class Dropdown : Selectable
     {
         public class DropdownEvent : UnityEvent<int> { }
+        public class OptionData
+        {
+            public string text;
+            public OptionData(string text) { this.text = text; }
+        }
         public DropdownEvent onValueChanged = new DropdownEvent();
+        public List<OptionData> options = new List<OptionData>();
         [SerializeField] int m_Value;
         public int value
         {
             get => m_Value;
-            set { if (m_Value == value) return; m_Value = value; onValueChanged.Invoke(value); }
+            set { value = Mathf.Clamp(value, 0, options.Count - 1); if (m_Value == value) return; m_Value = value; onValueChanged.Invoke(value); }
         }
     }
 

@@ -152,6 +152,7 @@ public class GarageTests : GameTest
         Assert.False(Shown("MapView/btnLocked1"));
         Assert.Equal(520, highlight.position.x);
         Assert.Equal(0, Player.coins);
+        Assert.Equal("0", Text("MapView/txtPlayerCoin"));
         Run("click MapView/btnBack");
         Assert.False(Shown("MapView/btnPlay"));
         Assert.True(Shown("CarsView/btnNext"));
@@ -187,7 +188,7 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void MoreShowsNoYesNoAndExitAsksBeforeQuitting()
+    public void MoreShowsNoYesNoFromMenuAndCarShopAndExitAsksBeforeQuitting()
     {
         Run("click MenuView/btnStart", "click MenuView/btnMore");
         Assert.Equal("MORE", Text("ShareView/txtTitle"));
@@ -202,6 +203,9 @@ public class GarageTests : GameTest
         Assert.False(Engine.QuitRequested || Shown("ShareView/btnYes"));
         Run("click MenuView/btnExit", "click ShareView/btnYes");
         Assert.True(Engine.QuitRequested);
+        Run("click MenuView/btnCars", "click CarsView/btnMore");
+        Assert.Equal("MORE", Text("ShareView/txtTitle"));
+        Assert.False(Shown("ShareView/btnYes"));
     }
 
     [Fact]

@@ -265,6 +265,7 @@ public class RunTests : GameTest
         Run("click PauseView/btnShowQuit", "click PauseView/btnYesQuit", "wait 0.04");
         Assert.Equal("Garage", Engine.ActiveSceneName);
         Assert.Contains("GameManager.ExitMenu()", log.ToString());
+        Assert.Equal("1000", Text("MenuView/txtCoins"));
         Run("click CarsView/btnNext", "click MapView/btnPlay", "wait 0.04", "click GameView/btnPause", "wait 0.4",
             "click PauseView/btnShowRestart", "click PauseView/btnYesRestart", "wait 0.04");
         Assert.Equal("Play0", Engine.ActiveSceneName);
