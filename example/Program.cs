@@ -67,7 +67,8 @@ public static class Host
     {
         var parts = target.Split('.');
         var type = typeof(GameMgr).Assembly.GetType(parts[0]) ?? throw new ArgumentException("no " + parts[0]);
-        var instance = type.GetProperty("Instance", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy)?.GetValue(null);
+        const BindingFlags statics = BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy;
+        var instance = type.GetProperty("Instance", statics)?.GetValue(null) ?? type.GetField("Instance", statics)?.GetValue(null);
         if (instance == null || instance is UnityEngine.Object o && !o) throw new ArgumentException("no " + parts[0] + " in this scene");
         var method = type.GetMethods().FirstOrDefault(m => m.Name == parts[1] && m.GetParameters().Length >= args.Length)
             ?? throw new ArgumentException("no " + target);

@@ -31,7 +31,7 @@ public class FailViewPresenter : ViewPresenterMono<FailViewPresenter, FailView>
         switch (viewEvent)
         {
             case FailViewEvent.Restart:
-                SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+                GameMgr.Instance.StartGame();
                 break;
             case FailViewEvent.Menu:
                 SceneManager.LoadScene(GameMgr.Instance.garageName);

@@ -141,6 +141,7 @@ public class GameMgr
         miss = 0;
         highSpeedAll = 0;
         highSpeedOnce = 0;
+        scoretimer = 0;
         over = false;
     }
     public void GameOver()
@@ -168,9 +169,11 @@ public class GameMgr
             PlayerManager.Instance.player.Score = score;
         }
         // The cast applies to distance before multiplying. For example, distance 2.7, miss 3 and
-        // 4.6 s at high speed give 20 + 75 + 40 = 135, added to coins already earned this run.
-        coins += (int)distance * 10 + miss * 25 + (int)highSpeedAll*10;
-        PlayerManager.Instance.AddCoins(coins);
+        // 4.6 s at high speed give 20 + 75 + 40 = 135 for the run. After a continue, the player is
+        // paid only what the run earned since the last crash.
+        int earned = (int)distance * 10 + miss * 25 + (int)highSpeedAll*10 - coins;
+        coins += earned;
+        PlayerManager.Instance.AddCoins(earned);
 
         SingleMono<OverViewPresenter>.Instance.ShowPanel();
         SingleMono<OverViewPresenter>.Instance.

@@ -50,7 +50,10 @@ public class GameViewPresenter : ViewPresenterMono<GameViewPresenter, GameView>
                 UseFull(bool.Parse(o.ToString()));
                 break;
             case GameViewEvent.Horn:
-                SoundManager.Instance.PlayAudio("Car_Horn2");
+                if (bool.Parse(o.ToString()))
+                {
+                    SoundManager.Instance.PlayAudio("Car_Horn2");
+                }
                 break;
             case GameViewEvent.ChangeCamera:
                 // Unlike the other events, this payload must be a boxed bool; a string here

@@ -28,7 +28,7 @@ public class SuccessViewPresenter : ViewPresenterMono<SuccessViewPresenter, Succ
         switch (viewEvent)
         {
             case SuccessViewEvent.Restart:
-                SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+                GameMgr.Instance.StartGame();
                 break;
             case SuccessViewEvent.Menu:
                 SceneManager.LoadScene(GameMgr.Instance.garageName);

@@ -70,8 +70,8 @@ public class UILevel : MonoBehaviour {
         Star = lev.Star;
         Lock = lev.Lock;
 
-        // Adds a new listener on every call, so calling UpdateInfo twice fires OnClickLevel twice
-        // per click.
+        // Replaces the listener of an earlier call, so a click fires OnClickLevel once.
+        btnBg.onClick.RemoveAllListeners();
         btnBg.onClick.AddListener(() => {
             if (OnClickLevel != null)
             {

@@ -56,8 +56,7 @@ public class ViewMono<Mediator> : MonoBehaviour where Mediator : MonoBehaviour
 
                 if(ButtonDict.ContainsKey(btn.name))
                 {
-                    // Duplicate names are logged, but the following Add still throws and stops the
-                    // rest of the indexing.
+                    // Duplicate names are logged; the last button of that name is kept under it.
                     Debug.LogError(" Button has key : " + btn.name);
                 }
                 // Captured per iteration so each listener sends its own button.
@@ -66,7 +65,7 @@ public class ViewMono<Mediator> : MonoBehaviour where Mediator : MonoBehaviour
                 {
                     this.HandButton(item.gameObject);
                 });
-                ButtonDict.Add(btn.name, item);
+                ButtonDict[btn.name] = item;
             }
         }
     }
@@ -92,7 +91,7 @@ public class ViewMono<Mediator> : MonoBehaviour where Mediator : MonoBehaviour
                 {
                     Debug.LogError(" TextDict has key : " + text.name);
                 }
-                TextDict.Add(text.name, text);
+                TextDict[text.name] = text;
             }
         }
     }
@@ -109,7 +108,7 @@ public class ViewMono<Mediator> : MonoBehaviour where Mediator : MonoBehaviour
                 {
                     Debug.LogError(" ImgDict has key : " + image.name);
                 }
-                this.ImgDict.Add(image.name, image);
+                this.ImgDict[image.name] = image;
             }
         }
      }

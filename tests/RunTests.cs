@@ -174,7 +174,7 @@ public class RunTests : GameTest
     }
 
     [Fact]
-    public void CrashEndsTheRunOnceAndPaysTheCoins()
+    public void CrashEndsTheRunOnceAndPaysTheCoinsOnceAfterAContinue()
     {
         Player().Score = 3;
         StartRun();
@@ -197,8 +197,15 @@ public class RunTests : GameTest
         Run("wait 1");
         Assert.True(Shown("OverView/imgCrashed"));
         Assert.Equal(0, Time.timeScale);
+        mgr.CotinueGame();
+        Run("wait 2");
+        Traffic(-1.5f, Car.transform.position.z + 10);
+        Run("wait 1");
+        int total = (int)mgr.distance * 10 + mgr.miss * 25 + (int)mgr.highSpeedAll * 10;
+        Assert.True(mgr.over);
+        Assert.Equal(total.ToString(), Text("OverView/txtCoins"));
         Restart();
-        Assert.Equal(1000 + expected, Player().coins);
+        Assert.Equal(1000 + total, Player().coins);
     }
 
     static Player Player() => PlayerManager.Instance.player;
