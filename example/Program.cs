@@ -61,7 +61,7 @@ public static class Host
 
     /// <summary>
     /// A public call a caller makes where no button reaches, e.g. `call LevelViewPresenter.ShowPanel`:
-    /// the method of that presenter's instance, with whole-number arguments.
+    /// the method on that class's static Instance (a presenter, or GameMgr), with whole-number arguments.
     /// </summary>
     static void Call(string target, object[] args)
     {
