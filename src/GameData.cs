@@ -6,12 +6,12 @@ using UnityEngine;
 /// </summary>
 public class GameData
 {
-    static Color car0Cloro = new Color(1, 0.85f, 0, 1);
-    static Color car0Clor1 = new Color(0,0.792f,1,1);
-    static Color car0Clor2 = new Color(0.913f,0,0,1);
-    static Color car0Clor3 = new Color(0.867f,0,0,1);
-    static Color car0Clor4 = new Color(1, 0.435f, 0, 1);
-    static Color car0Clor5 = new Color(0.153f,0.3843f, 0.9411f,1);
+    static Color car0Color = new Color(1, 0.85f, 0, 1);
+    static Color car1Color = new Color(0,0.792f,1,1);
+    static Color car2Color = new Color(0.913f,0,0,1);
+    static Color car3Color = new Color(0.867f,0,0,1);
+    static Color car4Color = new Color(1, 0.435f, 0, 1);
+    static Color car5Color = new Color(0.153f,0.3843f, 0.9411f,1);
    
     //速度等级
     static float[] car0MaxSpeed = { 120, 130, 145, 170 };
@@ -82,7 +82,7 @@ public class GameData
                                            car4Acc,
                                            car5Acc,
                                        };
-    public static Color[] carColors = { car0Cloro, car0Clor1, car0Clor2, car0Clor3, car0Clor4, car0Clor5 };
+    public static Color[] carColors = { car0Color, car1Color, car2Color, car3Color, car4Color, car5Color };
     //汽车价格
     public static int[] price = { 1000, 4000, 7000, 13000, 20000, 30000};
 
