@@ -232,10 +232,10 @@ public class CarsView : ViewMono<CarsViewPresenter> {
 
         // Bars are scaled to fixed maximums: speed 200, brake 20, fuel and acc 10, so speed 150
         // fills 0.75.
-        ImgDict["imgSpeed"].fillAmount = (float)car.MaxSpeed / 200; //进度条 要为fload类型
-        ImgDict["imgBrake"].fillAmount = (float)car.Brake / 20;
-        ImgDict["imgFuel"].fillAmount = (float)car.Fuel / 10;
-        ImgDict["imgAcc"].fillAmount = (float)car.Acc / 10;
+        ImgDict["imgSpeed"].fillAmount = car.MaxSpeed / 200; //进度条 要为fload类型
+        ImgDict["imgBrake"].fillAmount = car.Brake / 20;
+        ImgDict["imgFuel"].fillAmount = car.Fuel / 10;
+        ImgDict["imgAcc"].fillAmount = car.Acc / 10;
 
         // Both panels close on each refresh, and Lock then sets the buttons again from car.Locked.
         ImgDict["imgUp"].gameObject.SetActive(false);

@@ -11,7 +11,7 @@ public class GameInfoView : ViewMono<GameInfoViewPresenter> {
     {
         set
         {
-            TextDict["txtScore"].text = (value.ToString());
+            TextDict["txtScore"].text = value.ToString();
         }
     }
     /// <summary>

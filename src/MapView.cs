@@ -42,7 +42,7 @@ public class MapView : ViewMono<MapViewPresenter>
     /// </summary>
     public void SetMapBgPos(int i)
     {
-        ((RectTransform)(this.ImgDict["imgMapbg"]).rectTransform).position = ((RectTransform)(this.ButtonDict["btnMap" + i].GetComponent<RectTransform>())).position;
+        this.ImgDict["imgMapbg"].rectTransform.position = this.ButtonDict["btnMap" + i].GetComponent<RectTransform>().position;
     }
 
     public void UpdatePlayCoins(int coins)
