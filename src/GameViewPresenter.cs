@@ -21,12 +21,10 @@ public class GameViewPresenter : ViewPresenterMono<GameViewPresenter, GameView>
             case GameViewEvent.Left:
                 // Hold buttons send their pressed state as text or a boxed bool; ToString and
                 // Parse accept both.
-                var b = bool.Parse(o.ToString());
-                UseLeftController(b);
+                UseLeftController(bool.Parse(o.ToString()));
                 break;
             case GameViewEvent.Right:
-                bool c = bool.Parse(o.ToString());
-                UseRightController(c);
+                UseRightController(bool.Parse(o.ToString()));
                 break;
             case GameViewEvent.Brake:
                 SetBrakeState(bool.Parse(o.ToString()));
@@ -58,8 +56,7 @@ public class GameViewPresenter : ViewPresenterMono<GameViewPresenter, GameView>
             case GameViewEvent.ChangeCamera:
                 // Unlike the other events, this payload must be a boxed bool; a string here
                 // throws.
-                var f = (bool) o;
-                if (f)
+                if ((bool) o)
                 {
                     GameMgr.Instance.SetCameraParent();
                 }

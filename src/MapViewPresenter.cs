@@ -27,12 +27,10 @@ public class MapViewPresenter : ViewPresenterMono<MapViewPresenter, MapView>
                 break;
             case MapViewEvent.Selected:
                 // Selected and Locked both send the map's list index as a boxed int.
-                var i = (int)o;
-                SelectedMap(i);
+                SelectedMap((int)o);
                 break;
             case MapViewEvent.Locked:
-                var j = (int)o;
-                UnLockedMap(j);
+                UnLockedMap((int)o);
                 break;
             case MapViewEvent.Free:
                 GameManager.GetFreeCoint();

@@ -47,8 +47,7 @@ public class PauseViewPresenter : ViewPresenterMono<PauseViewPresenter, PauseVie
 
                 break;
             case PauseViewEvent.ControlChange:
-                var conIndex = (int) o;
-                SetManager.Instance.ControlType = conIndex;
+                SetManager.Instance.ControlType = (int) o;
                 SetDefController();
                 break;
 

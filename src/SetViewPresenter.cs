@@ -43,13 +43,11 @@ public class SetViewPresenter : ViewPresenterMono<SetViewPresenter, SetView>
                 break;
             // Camera and control choices are only stored here; they take effect when a run starts.
             case SetViewEvent.CameraChange:
-                var f = (int)o;
-                SetManager.Instance.CameraPoint = f;
+                SetManager.Instance.CameraPoint = (int)o;
 
                 break;
             case SetViewEvent.ControlChange:
-                var c2 = (int)o;
-                SetManager.Instance.ControlType = c2;
+                SetManager.Instance.ControlType = (int)o;
                 break;
 
             default:
