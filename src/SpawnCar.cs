@@ -13,7 +13,7 @@ public class SpawnCar : MonoBehaviour {
     /// <summary>
     /// Holds suffixes 0 to 19, so prefabs CarAI0 to CarAI19 must all exist in the pool.
     /// </summary>
-    private int[] strs = { 0,1,2,3,4,5,6,7,8,9,10,11,12,13,14,15,16,17,18,19};
+    private int[] carAINumbers = { 0,1,2,3,4,5,6,7,8,9,10,11,12,13,14,15,16,17,18,19};
     private List<GameObject> aiList = new List<GameObject>();
 	void Start () {
         // The first spawn comes after 2 to 6 seconds; later ones wait 10 to 15 seconds.
@@ -28,10 +28,9 @@ public class SpawnCar : MonoBehaviour {
             //判断敌方车辆个数
             if (PoolManager.Instance.carAIactive.Count < 15)
             {
-                int a = Random.Range(0, strs.Length);
-                GameObject go = PoolManager.Instance.GetObject("CarAI" + strs[a], true);
+                GameObject go = PoolManager.Instance.GetObject("CarAI" + carAINumbers[Random.Range(0, carAINumbers.Length)], true);
                 go.transform.position = transform.position;
-                go.transform.rotation = base.transform.rotation;
+                go.transform.rotation = transform.rotation;
                 go.SendMessage("BeforeGetObject", SendMessageOptions.DontRequireReceiver);
             }                   
             timer = 0;
