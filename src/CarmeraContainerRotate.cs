@@ -19,10 +19,10 @@ public class CarmeraContainerRotate : MonoBehaviour
 
     [Range(0, 1)]
     public float f;
-    float speed1;
-    float speed2;
-    float f1;
-    float f2;
+    float spinSpeed;
+    float tiltSpeed;
+    float dragX;
+    float dragY;
     Vector3 nowPos;
     Vector3 lastPos;
     Vector3 rotateY;
@@ -36,29 +36,29 @@ public class CarmeraContainerRotate : MonoBehaviour
             // not counted.
             if (lastPos != Vector3.zero)
             {
-                f1 = nowPos.x - lastPos.x;
-                f2 = nowPos.y - lastPos.y;
-                if (f1 > 0)
+                dragX = nowPos.x - lastPos.x;
+                dragY = nowPos.y - lastPos.y;
+                if (dragX > 0)
                 {
                     rotateY = Vector3.up;
                 }
-                if (f1 < 0)
+                if (dragX < 0)
                 {
                     rotateY = -Vector3.up;
                 }
-                if (f2 > 0)
+                if (dragY > 0)
                 {
                     rotateX = -Vector3.right;
                 }
-                if (f2 < 0)
+                if (dragY < 0)
                 {
                     rotateX = Vector3.right;
                 }
 
                 // Each pixel of drag adds 0.3 to the spin speed and 0.1 to the tilt speed. The
                 // direction stays as set by the last movement.
-                speed1 += Mathf.Abs(f1 * 0.3f);
-                speed2 += Mathf.Abs(f2 * 0.1f);
+                spinSpeed += Mathf.Abs(dragX * 0.3f);
+                tiltSpeed += Mathf.Abs(dragY * 0.1f);
             }
 
             lastPos = Input.mousePosition;
@@ -69,10 +69,10 @@ public class CarmeraContainerRotate : MonoBehaviour
             lastPos = Vector3.zero;
         }
         // Loses 1% per frame, so the motion coasts and fades, faster at higher frame rates.
-        speed1 *= 0.99f;
-        speed2 *= 0.99f;
-        transform.Rotate(rotateY * Time.deltaTime * speed1);
-        son.Rotate(rotateX * Time.deltaTime * speed2);
+        spinSpeed *= 0.99f;
+        tiltSpeed *= 0.99f;
+        transform.Rotate(rotateY * Time.deltaTime * spinSpeed);
+        son.Rotate(rotateX * Time.deltaTime * tiltSpeed);
 
         Vector3 v = son.transform.localEulerAngles;
         Vector3 v2;
