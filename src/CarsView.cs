@@ -164,9 +164,8 @@ public class CarsView : ViewMono<CarsViewPresenter> {
         DestroyCar();
         GameObject goHero = ResManager.Instance.LoadPrefab(carName) as GameObject; //从全局资源加载嵌入CarName的预设体
        CurrCarObj = GameObject.Instantiate<GameObject>(goHero);  //复制一份
-        Rigidbody rig = CurrCarObj.GetComponent<Rigidbody>();
         // Made kinematic so the preview does not fall or react to physics in the garage.
-        rig.isKinematic = true;
+        CurrCarObj.GetComponent<Rigidbody>().isKinematic = true;
         // false keeps local values so the car sits under CarPos; its position and scale are then
         // set.
         CurrCarObj.transform.SetParent(CarPos, false);

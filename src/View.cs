@@ -74,8 +74,7 @@ public class ViewMono<Mediator> : MonoBehaviour where Mediator : MonoBehaviour
     {
         if (ButtonDict.ContainsKey(key))
         {
-            Button btn = ButtonDict[key];
-            return btn;
+            return ButtonDict[key];
         }
         return null;
     }
@@ -139,8 +138,7 @@ public class ViewMono<Mediator> : MonoBehaviour where Mediator : MonoBehaviour
     {
         if (ButtonDict.ContainsKey(key))
         {
-            Button btn = ButtonDict[key];
-            btn.interactable = flag;
+            ButtonDict[key].interactable = flag;
         }
     }
     //隐藏or展示Button
@@ -148,8 +146,7 @@ public class ViewMono<Mediator> : MonoBehaviour where Mediator : MonoBehaviour
     {
         if (ButtonDict.ContainsKey(key))
         {
-            var btn = ButtonDict[key];
-            btn.gameObject.SetActive(flag);
+            ButtonDict[key].gameObject.SetActive(flag);
         }
     }
     //隐藏or展示Image
@@ -157,8 +154,7 @@ public class ViewMono<Mediator> : MonoBehaviour where Mediator : MonoBehaviour
     {
         if (ImgDict.ContainsKey(key))
         {
-            var img = ImgDict[key];
-            img.gameObject.SetActive(flag);
+            ImgDict[key].gameObject.SetActive(flag);
         }
     }
 
@@ -179,8 +175,7 @@ public class ViewMono<Mediator> : MonoBehaviour where Mediator : MonoBehaviour
     {
         if (ImgDict.ContainsKey(key))
         {
-            Image img = ImgDict[key];
-            return img;
+            return ImgDict[key];
         }
         return null;
     }
